@@ -52,10 +52,13 @@ namespace CertifiedVersionEngine.Example
                 foreach (var result in await engine.ExecuteAllRulesAsync(workflow.WorkflowName, input))
                 {
                     var line = $"{workflow.WorkflowName} {result.Rule.RuleName}: {(result.IsSuccess ? "passed" : "failed")}";
-                    var output = result.ActionResult?.Output;
                     if (!result.IsSuccess)
+                    {
+                        var output = result.ActionResult?.Output;
                         line += " " + (result.ActionResult?.Exception?.ToString() ??
                                        (output == null ? "none" : JsonConvert.SerializeObject(output)));
+                    }
+
                     Console.WriteLine(line);
                 }
             }

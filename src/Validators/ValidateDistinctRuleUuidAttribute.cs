@@ -19,8 +19,8 @@ namespace CertifiedVersionEngine.DataModel.Validators
 
             // Rules may be null here: ValidatePolicyAttribute reports that.
             var ruleNames = ((IEnumerable<Workflow>)value).SelectMany(x => x.Rules ?? Enumerable.Empty<Rule>())
-                                                               .Select(x => x.RuleName)
-                                                               .ToList();
+                                                          .Select(x => x.RuleName)
+                                                          .ToList();
             if (ruleNames.Distinct().Count() == ruleNames.Count)
                 return ValidationResult.Success;
 
